@@ -1,0 +1,130 @@
+using System;
+
+
+
+/// <summary>
+/// Home planet: spins in place, and each asteroid hit costs one health, shifts the health bar and
+/// resets the rally.
+/// </summary>
+[Serializable]
+public class Earth : UnityEngine.MonoBehaviour
+{
+	public float RotationSpeed;
+
+	public UnityEngine.GameObject ImpactPrefab;
+
+	public UnityEngine.GameObject asteroid;
+
+	public UnityEngine.GUIText pScore;
+
+	public UnityEngine.GameObject HealthBar;
+
+	public UnityEngine.GameObject player;
+
+	public UnityEngine.GameObject enemy;
+
+	public bool Survival;
+
+	
+    		public Earth()
+	{
+		this.RotationSpeed = 1;
+	}
+	
+	/// <summary>
+	/// Static so GameGUI can read it without a reference; it persists across scene loads until
+	/// Start resets it in survival mode.
+	/// </summary>
+	[NonSerialized]
+	public static float Health = 5;
+
+	public virtual void Start()
+	{
+		if (this.Survival)
+		{
+			// In survival the starting health is read from the score label's text, so that text
+			// must parse as a number or float.Parse throws.
+			Earth.Health = float.Parse(this.pScore.text);
+		}
+	}
+
+	public virtual void Update()
+	{
+		
+		
+		this.transform.Rotate(new UnityEngine.Vector3(0, 0, this.RotationSpeed) * UnityEngine.Time.deltaTime);
+	}
+
+	public virtual void OnCollisionEnter(UnityEngine.Collision collision)
+	{
+		
+		
+		
+		// The impact effect is aimed at the colliding body, then its x and y quaternion components
+		// are zeroed so only the in-plane turn remains.
+		UnityEngine.Transform transform = (UnityEngine.Transform) UnityEngine.Object.Instantiate(this.ImpactPrefab.transform, this.transform.position, UnityEngine.Quaternion.identity);
+		transform.LookAt(collision.transform.position);
+		int num = 0;
+		
+		
+		UnityEngine.Quaternion rotation = transform.transform.rotation;
+		
+		
+		float num3;
+		
+		UnityEngine.Quaternion rotation2;
+		rotation.x = (num3 = num);
+		transform.transform.rotation = (rotation2 = rotation);
+		
+		int num2 = 0;
+		
+		UnityEngine.Quaternion rotation3 = transform.transform.rotation;
+		float num4;
+		
+		UnityEngine.Quaternion rotation4;
+		
+		UnityEngine.Vector3 eulerAngles;
+		rotation3.y = (num4 = num2);
+		transform.transform.rotation = (rotation4 = rotation3);
+		Asteroid.enemyScore++;
+		// Each hit slides the health bar 0.03 units left; five hits move it 0.15.
+		float num5 = this.HealthBar.transform.position.x - 0.03f;
+		
+		UnityEngine.Vector3 localPosition = this.HealthBar.transform.position;
+		
+		
+		
+		float num6;
+		
+		UnityEngine.Vector3 localPosition2;
+		localPosition.x = (num6 = num5);
+		this.HealthBar.transform.position = (localPosition2 = localPosition);
+		Earth.Health -= 1;
+		// The asteroid is parked on the home side at x = -9.7 with motion and spin stopped so the
+		// next launch starts from rest.
+		this.asteroid.transform.position = new UnityEngine.Vector3(-9.7f, 0, 0);
+		this.asteroid.GetComponent<UnityEngine.Rigidbody>().velocity = UnityEngine.Vector3.zero;
+		this.asteroid.transform.rotation = UnityEngine.Quaternion.identity;
+		this.asteroid.GetComponent<UnityEngine.Rigidbody>().freezeRotation = true;
+		// Outside survival the player must relaunch, so both paddles are reset to their 90-degree
+		// centre angle.
+		if (!this.Survival)
+		{
+			Player.Launching = true;
+			this.player.transform.rotation = UnityEngine.Quaternion.identity;
+			int num7 = 180;
+			
+			UnityEngine.Quaternion rotation5 = this.player.transform.rotation;
+			float num9;
+			
+			UnityEngine.Quaternion rotation6;
+			
+			UnityEngine.Vector3 eulerAngles2;
+			rotation5.y = (num9 = num7);
+			this.player.transform.rotation = (rotation6 = rotation5);
+			Player.RotationAngle = 90;
+			this.enemy.transform.rotation = UnityEngine.Quaternion.identity;
+			Enemy.RotationAngle = 90;
+		}
+	}
+}
