@@ -90,7 +90,7 @@ public sealed class TournamentScene
 		gui.level = level;
 		gui.pScore = Make("pScore", new Vector3(0.1f, 0.95f, 0), hud).AddComponent<GUIText>();
 		gui.eScore = Make("eScore", new Vector3(0.9f, 0.95f, 0), hud).AddComponent<GUIText>();
-		gui.Score = Make("Score", new Vector3(0.5f, 0.95f, 0), hud).AddComponent<GUIText>();
+		gui.Score = Make("ScoreText", new Vector3(0.5f, 0.95f, 0), hud).AddComponent<GUIText>();
 		gui.PauseMenu = Make("PauseMenu", Vector3.zero);
 		gui.GameOverMenu = Make("GameOverMenu", Vector3.zero);
 		gui.VictoryMenu = Make("VictoryMenu", Vector3.zero);

@@ -113,9 +113,9 @@ public class Player2 : MonoBehaviour {
 				Vector3 ub = PowerBar.transform.localScale;
 				ub.x = ua;
 				PowerBar.transform.localScale = ub;
-				// On release the asteroid is unparented and pushed along its local x. power resets
-				// to 0 for the next launch.
-				asteroid.rigidbody.AddRelativeForce(10,0,0);
+				// On release the asteroid is unparented and pushed along its local -x, toward player 1.
+				// power resets to 0 for the next launch.
+				asteroid.rigidbody.AddRelativeForce(-10,0,0);
 				asteroid.transform.parent = null;
 				asteroid.rigidbody.freezeRotation = false;
 				Launcher.SetActiveRecursively(false);

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,11 +13,18 @@ public abstract class SceneTest
 {
 	protected readonly StringWriter page = new StringWriter();
 
+	/// <summary>The game's statics as first loaded, taken before any test runs.</summary>
+	static readonly (FieldInfo field, object value)[] firstStatics = typeof(Progress).Assembly.GetTypes()
+		.SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(field => !field.IsLiteral)
+		.Select(field => (field, field.GetValue(null) is Array array ? array.Clone() : field.GetValue(null)))
+		.ToArray();
+
 	protected SceneTest()
 	{
 		PlayerLoop.Reset();
 		PlayerPrefs.DeleteAll();
-		foreach (var type in typeof(Progress).Assembly.GetTypes()) type.TypeInitializer?.Invoke(null, null);
+		foreach (var (field, value) in firstStatics) field.SetValue(null, value is Array array ? array.Clone() : value);
 		Console.SetOut(page);
 	}
 
@@ -34,6 +43,17 @@ public abstract class SceneTest
 		Input.SetButton(button, true);
 		Run(seconds);
 		Input.SetButton(button, false);
+	}
+
+	/// <summary>The active copies in the scene that are named so.</summary>
+	protected static GameObject[] Copies(string name)
+	{
+		return PlayerLoop.objects.Where(o => o.name == name && o.active).ToArray();
+	}
+
+	protected static bool Heard(AudioClip clip)
+	{
+		return AudioSource.started.Any(sound => sound.clip == clip);
 	}
 
 	protected static float Angle(Vector3 direction)
