@@ -239,6 +239,21 @@ public class MatchTests : SceneTest
 		Assert.False(scene.gui.PauseMenu.active);
 	}
 
+	[Fact]
+	public void With_sound_off_no_sound_effect_starts()
+	{
+		Progress.SFX = false;
+		var buttons = new Component[] { Menu<Button>(), Menu<LevelButton>(), Menu<PlanetButton>(), Menu<HoverColourButton>(), Menu<ResumeButton>() };
+		foreach (var button in buttons) button.GetType().GetField("HoverSound").SetValue(button, Beep);
+		Run(0.02f);
+		foreach (var button in buttons) Send(button, "OnMouseEnter");
+		Serve(0.3f);
+		scene.Collide(scene.enemy.gameObject);
+		scene.Collide(scene.enemyPlanet.gameObject);
+		Run(1);
+		Assert.Empty(AudioSource.started);
+	}
+
 	Player2 TwoPlayers()
 	{
 		scene.enemy.enabled = false;

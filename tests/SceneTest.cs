@@ -33,6 +33,24 @@ public abstract class SceneTest
 		return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
 	}
 
+	protected static readonly Texture2D Art1 = new Texture2D(64, 64), Art2 = new Texture2D(64, 64), Art3 = new Texture2D(64, 64);
+	protected static readonly AudioClip Beep = AudioClip.Create("Beep", 441, 1, 44100, false);
+
+	/// <summary>A menu item as the scenes hold them: its art, label and sound beside the script.</summary>
+	protected static T Menu<T>() where T : Component, new()
+	{
+		var item = new GameObject(typeof(T).Name);
+		item.AddComponent<GUITexture>();
+		item.AddComponent<GUIText>();
+		item.AddComponent<AudioSource>();
+		return item.AddComponent<T>();
+	}
+
+	protected static void Send(Component target, string message)
+	{
+		target.gameObject.SendMessage(message);
+	}
+
 	protected static void Run(float seconds)
 	{
 		for (float t = 0; t < seconds - 0.001f; t += 0.02f) PlayerLoop.Step(0.02f);
