@@ -66,7 +66,8 @@ public class MusicToggleButton : UnityEngine.MonoBehaviour
 
 	public virtual void OnMouseUp()
 	{
-		// Flips the global music flag; the click sound plays only when music is turned on.
+		// Flips the global music flag; the click sound plays only when music is turned on and sound
+		// is on.
 		if (this.Mute)
 		{
 			Progress.Music = true;
@@ -77,7 +78,7 @@ public class MusicToggleButton : UnityEngine.MonoBehaviour
 			Progress.Music = false;
 			this.Mute = true;
 		}
-		if (Progress.Music)
+		if (Progress.Music && Progress.SFX)
 		{
 			this.audio.PlayOneShot(this.HoverSound);
 		}

@@ -242,11 +242,13 @@ public class MatchTests : SceneTest
 	[Fact]
 	public void With_sound_off_no_sound_effect_starts()
 	{
-		Progress.SFX = false;
-		var buttons = new Component[] { Menu<Button>(), Menu<LevelButton>(), Menu<PlanetButton>(), Menu<HoverColourButton>(), Menu<ResumeButton>() };
+		(Progress.SFX, Progress.Music) = (false, false);
+		var buttons = new Component[] { Menu<Button>(), Menu<LevelButton>(), Menu<PlanetButton>(), Menu<HoverColourButton>(), Menu<ResumeButton>(), Menu<MusicToggleButton>() };
 		foreach (var button in buttons) button.GetType().GetField("HoverSound").SetValue(button, Beep);
 		Run(0.02f);
 		foreach (var button in buttons) Send(button, "OnMouseEnter");
+		Send(buttons[5], "OnMouseUp");
+		Assert.True(Progress.Music);
 		Serve(0.3f);
 		scene.Collide(scene.enemy.gameObject);
 		scene.Collide(scene.enemyPlanet.gameObject);
