@@ -20,11 +20,10 @@ namespace Boo.Lang.Runtime
 			return Convert.ToInt32(value, CultureInfo.InvariantCulture);
 		}
 
-		/// <summary>Indexes the target, or its member of that name; "" is the default indexer.</summary>
+		/// <summary>Indexes an array or list with its default indexer (name "").</summary>
 		public static object GetSlice(object target, string name, object[] args)
 		{
-			var list = (IList)(name.Length == 0 ? target : target.GetType().GetProperty(name).GetValue(target));
-			return list[UnboxInt32(args[0])];
+			return ((IList)target)[UnboxInt32(args[0])];
 		}
 
 		public static object Coerce(object value, Type toType)

@@ -43,11 +43,6 @@ namespace UnityEngine
 		{
 			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
-
-		public override string ToString()
-		{
-			return FormattableString.Invariant($"({x:F2}, {y:F2}, {z:F2})");
-		}
 	}
 
 	public struct Quaternion
@@ -181,14 +176,14 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
+		internal const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
 
 		public static float Abs(float f)
 		{
 			return MathF.Abs(f);
 		}
 
-		public static float Clamp01(float value)
+		internal static float Clamp01(float value)
 		{
 			return Math.Clamp(value, 0, 1);
 		}

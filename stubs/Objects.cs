@@ -56,7 +56,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		internal static IEnumerable<FieldInfo> Fields(Type type)
+		static IEnumerable<FieldInfo> Fields(Type type)
 		{
 			for (; type != typeof(MonoBehaviour) && type != typeof(Component) && type != null; type = type.BaseType)
 				foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

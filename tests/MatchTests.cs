@@ -55,7 +55,7 @@ public class MatchTests : SceneTest
 		Assert.Equal(46.5f, scene.player.transform.eulerAngles.z, 1);
 
 		Enemy.Launching = Player.Launching = false;
-		asteroid.transform.position = new Vector3(0, -30, 0);
+		asteroid.transform.position = new Vector3(0, -20, 0);
 		Run(12);
 		Assert.Equal(43.5f, Enemy.RotationAngle);
 		Assert.Equal(46.5f, scene.enemy.transform.eulerAngles.z, 1);

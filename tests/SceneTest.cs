@@ -76,6 +76,6 @@ public abstract class SceneTest
 
 	protected static float Angle(Vector3 direction)
 	{
-		return MathF.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+		return MathF.Atan2(direction.y, direction.x) * 180 / MathF.PI;
 	}
 }
