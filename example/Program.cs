@@ -58,12 +58,11 @@ public sealed class TournamentScene
 		return new[] { pivot }.Concat(parts).ToArray();
 	}
 
-	public static TournamentScene Build(int level)
+	/// <summary>The asteroid with its body, sound, dust, renderer, collider, clips and score effect.</summary>
+	public static Asteroid Asteroid(Vector3 position, bool prefab)
 	{
-		var scene = new TournamentScene();
-		Make("Progress", Vector3.zero).AddComponent<Progress>();
-		var asteroid = Make("Asteroid", new Vector3(-9.7f, 0, 0));
-		var rock = scene.asteroid = asteroid.AddComponent<Asteroid>();
+		var asteroid = Make("Asteroid", position, prefab: prefab);
+		var rock = asteroid.AddComponent<Asteroid>();
 		asteroid.AddComponent<Rigidbody>();
 		asteroid.AddComponent<AudioSource>();
 		asteroid.AddComponent<ParticleSystem>();
@@ -71,6 +70,14 @@ public sealed class TournamentScene
 		asteroid.AddComponent<Collider>();
 		rock.ScorePrefab = Effect("Score");
 		(rock.OneUp, rock.AsteroidImpact, rock.AsteroidCollision1, rock.AsteroidCollision2) = (Clip("OneUp"), Clip("Impact"), Clip("Hit1"), Clip("Hit2"));
+		return rock;
+	}
+
+	public static TournamentScene Build(int level)
+	{
+		var scene = new TournamentScene();
+		Make("Progress", Vector3.zero).AddComponent<Progress>();
+		var asteroid = (scene.asteroid = Asteroid(new Vector3(-9.7f, 0, 0), false)).gameObject;
 
 		var p = Paddle("Player", -22, 180);
 		var player = scene.player = p[0].AddComponent<Player>();

@@ -44,16 +44,14 @@ namespace UnityEngine
 			}
 			foreach (var body in objects.Where(o => o.active).Select(o => o.rigidbody).Where(body => body != null).ToList())
 				body.Move(Time.deltaTime);
-			foreach (var behaviour in Behaviours())
-				if (behaviour.started && Runs(behaviour)) Send(behaviour, "Update", null);
+			Broadcast("Update");
 			foreach (var routine in routines.ToList())
 				if (frame >= routine.resumeFrame && Time.time >= routine.resumeAt)
 				{
 					routines.Remove(routine);
 					Resume(routine);
 				}
-			foreach (var behaviour in Behaviours())
-				if (behaviour.started && Runs(behaviour)) Send(behaviour, "OnGUI", null);
+			Broadcast("OnGUI");
 			foreach (var destroy in destroys.Where(destroy => destroy.at <= Time.time).ToList())
 			{
 				destroys.Remove(destroy);
@@ -85,6 +83,13 @@ namespace UnityEngine
 		static List<MonoBehaviour> Behaviours()
 		{
 			return objects.Where(o => o.active).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+		}
+
+		/// <summary>Calls the message on every started behaviour that is still enabled and active when its turn comes.</summary>
+		static void Broadcast(string methodName)
+		{
+			foreach (var behaviour in Behaviours())
+				if (behaviour.started && Runs(behaviour)) Send(behaviour, methodName, null);
 		}
 
 		static bool Runs(MonoBehaviour behaviour)

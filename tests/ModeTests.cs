@@ -7,16 +7,9 @@ public class ModeTests : SceneTest
 {
 	static GameObject SurvivalAsteroid()
 	{
-		var prefab = TournamentScene.Make("Asteroid", Vector3.zero, prefab: true);
-		var rock = prefab.AddComponent<Asteroid>();
+		var rock = TournamentScene.Asteroid(Vector3.zero, true);
 		rock.Survival = true;
-		prefab.AddComponent<Rigidbody>();
-		prefab.AddComponent<AudioSource>();
-		prefab.AddComponent<ParticleSystem>();
-		prefab.AddComponent<Renderer>();
-		prefab.AddComponent<Collider>();
-		(rock.AsteroidImpact, rock.OneUp, rock.ScorePrefab) = (Beep, Beep, TournamentScene.Make("Score", Vector3.zero, prefab: true));
-		return prefab;
+		return rock.gameObject;
 	}
 
 	[Fact]
