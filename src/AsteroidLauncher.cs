@@ -27,7 +27,7 @@ public class AsteroidLauncher : MonoBehaviour
 
 	public virtual void Launch()
 	{
-		var transform = (Transform)Instantiate(asteroid.transform, base.transform.position, Quaternion.identity);
+		var transform = (Transform)Instantiate(asteroid.transform, base.transform.position, base.transform.rotation);
 		transform.parent = base.transform;
 		// Random target height between -13 and 13.
 		LauncherDirection = UnityEngine.Random.value * 26 - 13;

@@ -143,7 +143,8 @@ public class GameGUI : UnityEngine.MonoBehaviour
 		}
 		if ((Earth.Health == 0))
 		{
-			if (this.Survival)
+			// The open game-over menu stops the score being sent and saved again each frame.
+			if ((this.Survival && !this.GameOverMenu.active))
 			{
 				UnityEngine.Application.ExternalCall("kongregate.stats.submit", "SurvivalScore", Player.Score);
 				if ((Player.Score > Progress.SurvivalScore))

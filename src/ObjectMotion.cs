@@ -26,9 +26,9 @@ public class ObjectMotion : MonoBehaviour {
 		transform.localScale = transform.localScale * (1+(zspeed*Time.deltaTime));
 		if(transform.localScale.x > 0.3f) transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
 		
-		float ue = transform.rotation.z + rotationspeed * Time.deltaTime;
-		Quaternion uf = transform.rotation;
+		float ue = transform.eulerAngles.z + rotationspeed * Time.deltaTime;
+		Vector3 uf = transform.eulerAngles;
 		uf.z = ue;
-		transform.rotation = uf;
+		transform.eulerAngles = uf;
 	}
 }

@@ -46,7 +46,7 @@ public class EffectTests : SceneTest
 		var drifter = Add<PlanarDrifter>();
 		(drifter.xspeed, drifter.yspeed) = (1, 2);
 		var mover = Add<ObjectMotion>();
-		(mover.xspeed, mover.zspeed, mover.rotationspeed, mover.transform.localScale) = (1, 1, 0.1f, new Vector3(0.2f, 0.2f, 0.2f));
+		(mover.xspeed, mover.zspeed, mover.rotationspeed, mover.transform.localScale) = (1, 1, 30, new Vector3(0.2f, 0.2f, 0.2f));
 		var ring = Add<Ring>();
 		ring.Speed = 2;
 		var planet = Add<TitleEarth>();
@@ -60,7 +60,7 @@ public class EffectTests : SceneTest
 		Assert.Equal(2, drifter.transform.position.z, 3);
 		Assert.Equal(1, mover.transform.position.x, 3);
 		Assert.Equal(0.3f, mover.transform.localScale.y);
-		Assert.Equal(11.4f, mover.transform.eulerAngles.z, 0);
+		Assert.Equal(30, mover.transform.eulerAngles.z, 1);
 		Assert.Equal(100, ring.transform.eulerAngles.y, 1);
 		Assert.Equal(90, planet.transform.eulerAngles.z, 1);
 		Assert.Equal(4, camera.transform.eulerAngles.y, 3);

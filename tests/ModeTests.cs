@@ -60,8 +60,22 @@ public class ModeTests : SceneTest
 			Assert.Equal(health == 0, rock.active);
 		}
 		Assert.True(gui.GameOverMenu.active);
-		Assert.Contains("kongregate.stats.submit(\"SurvivalScore\", 2)", page.ToString());
+		Assert.Single(page.ToString().Split('\n'), line => line.Contains("kongregate.stats.submit(\"SurvivalScore\", 2)"));
 		Assert.Equal(2, PlayerPrefs.GetInt("SurvivalScore"));
+	}
+
+	[Fact]
+	public void Every_launch_aims_at_a_height_inside_the_field()
+	{
+		var launcher = TournamentScene.Make("Launcher", new Vector3(30, 0, 0)).AddComponent<AsteroidLauncher>();
+		launcher.asteroid = SurvivalAsteroid();
+		for (int launch = 0; launch < 3; launch++)
+		{
+			launcher.Launch();
+			var velocity = Copies("Asteroid").Last().rigidbody.velocity;
+			Assert.Equal(Angle(launcher.transform.rotation * new Vector3(-1, 0, 0)), Angle(velocity), 2);
+			Assert.InRange(30 * velocity.y / -velocity.x, -13.01f, 13.01f);
+		}
 	}
 
 	[Theory]
