@@ -62,43 +62,34 @@ public class Earth : UnityEngine.MonoBehaviour
 		
 		// The impact effect is aimed at the colliding body, then its x and y quaternion components
 		// are zeroed so only the in-plane turn remains.
-		UnityEngine.Transform transform = (UnityEngine.Transform) UnityEngine.Object.Instantiate(this.ImpactPrefab.transform, this.transform.position, UnityEngine.Quaternion.identity);
-		transform.LookAt(collision.transform.position);
-		int num = 0;
+		UnityEngine.Transform impact = (UnityEngine.Transform) UnityEngine.Object.Instantiate(this.ImpactPrefab.transform, this.transform.position, UnityEngine.Quaternion.identity);
+		impact.LookAt(collision.transform.position);
 		
 		
-		UnityEngine.Quaternion rotation = transform.transform.rotation;
+		UnityEngine.Quaternion rotation = impact.rotation;
 		
 		
-		float num3;
 		
-		UnityEngine.Quaternion rotation2;
-		rotation.x = (num3 = num);
-		transform.transform.rotation = (rotation2 = rotation);
+		rotation.x = 0;
+		impact.rotation = rotation;
 		
-		int num2 = 0;
 		
-		UnityEngine.Quaternion rotation3 = transform.transform.rotation;
-		float num4;
+		UnityEngine.Quaternion rotation2 = impact.rotation;
 		
-		UnityEngine.Quaternion rotation4;
 		
-		UnityEngine.Vector3 eulerAngles;
-		rotation3.y = (num4 = num2);
-		transform.transform.rotation = (rotation4 = rotation3);
+		rotation2.y = 0;
+		impact.rotation = rotation2;
 		Asteroid.enemyScore++;
 		// Each hit slides the health bar 0.03 units left; five hits move it 0.15.
-		float num5 = this.HealthBar.transform.position.x - 0.03f;
+		float x = this.HealthBar.transform.position.x - 0.03f;
 		
-		UnityEngine.Vector3 localPosition = this.HealthBar.transform.position;
+		UnityEngine.Vector3 position = this.HealthBar.transform.position;
 		
 		
 		
-		float num6;
 		
-		UnityEngine.Vector3 localPosition2;
-		localPosition.x = (num6 = num5);
-		this.HealthBar.transform.position = (localPosition2 = localPosition);
+		position.x = x;
+		this.HealthBar.transform.position = position;
 		Earth.Health -= 1;
 		// The asteroid is parked on the home side at x = -9.7 with motion and spin stopped so the
 		// next launch starts from rest.
@@ -112,16 +103,12 @@ public class Earth : UnityEngine.MonoBehaviour
 		{
 			Player.Launching = true;
 			this.player.transform.rotation = UnityEngine.Quaternion.identity;
-			int num7 = 180;
 			
-			UnityEngine.Quaternion rotation5 = this.player.transform.rotation;
-			float num9;
+			UnityEngine.Quaternion rotation3 = this.player.transform.rotation;
 			
-			UnityEngine.Quaternion rotation6;
 			
-			UnityEngine.Vector3 eulerAngles2;
-			rotation5.y = (num9 = num7);
-			this.player.transform.rotation = (rotation6 = rotation5);
+			rotation3.y = 180;
+			this.player.transform.rotation = rotation3;
 			Player.RotationAngle = 90;
 			this.enemy.transform.rotation = UnityEngine.Quaternion.identity;
 			Enemy.RotationAngle = 90;

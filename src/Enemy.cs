@@ -186,31 +186,27 @@ public class Enemy : UnityEngine.MonoBehaviour
 		// angle pinned at 138.5.
 		if ((Enemy.RotationAngle > this.TopBound))
 		{
-			float num = 360 - (this.TopBound - 90);
+			float z = 360 - (this.TopBound - 90);
 			
 			UnityEngine.Vector3 eulerAngles = this.transform.eulerAngles;
 			
 			
-			float num3;
 			
-			UnityEngine.Vector3 eulerAngles2;
-			eulerAngles.z = (num3 = num);
-			this.transform.eulerAngles = (eulerAngles2 = eulerAngles);
+			eulerAngles.z = z;
+			this.transform.eulerAngles = eulerAngles;
 			Enemy.RotationAngle = this.TopBound;
 		}
 		if ((Enemy.RotationAngle < this.BottomBound))
 		{
 			// With BottomBound 43.5 the z angle becomes 90 - 43.5 = 46.5.
-			float num2 = 90 - this.BottomBound;
+			float z = 90 - this.BottomBound;
 			
-			UnityEngine.Vector3 eulerAngles3 = this.transform.eulerAngles;
+			UnityEngine.Vector3 eulerAngles = this.transform.eulerAngles;
 			
 			
-			float num4;
 			
-			UnityEngine.Vector3 eulerAngles4;
-			eulerAngles3.z = (num4 = num2);
-			this.transform.eulerAngles = (eulerAngles4 = eulerAngles3);
+			eulerAngles.z = z;
+			this.transform.eulerAngles = eulerAngles;
 			Enemy.RotationAngle = this.BottomBound;
 		}
 		if (Launching)
@@ -241,26 +237,21 @@ public class Enemy : UnityEngine.MonoBehaviour
 			// started on.
 			if (((((this.LauncherRotation.z < this.InitialRotation) && (this.transform.rotation.z < this.LauncherRotation.z)) || ((this.LauncherRotation.z > this.InitialRotation) && (this.transform.rotation.z > this.LauncherRotation.z)))))
 			{
-				float num5 = this.PowerBar.transform.localScale.x + (1 * UnityEngine.Time.deltaTime);
+				float width = this.PowerBar.transform.localScale.x + (1 * UnityEngine.Time.deltaTime);
 				UnityEngine.Vector3 localScale = this.PowerBar.transform.localScale;
 				
-				float num6;
 				
-				UnityEngine.Vector3 localScale2;
-				localScale.x = (num6 = num5);
-				this.PowerBar.transform.localScale = (localScale2 = localScale);
+				localScale.x = width;
+				this.PowerBar.transform.localScale = localScale;
 				if ((this.PowerBar.transform.localScale.x > 1))
 				{
-					int num7 = 1;
 					
-					UnityEngine.Vector3 localScale3 = this.PowerBar.transform.localScale;
+					UnityEngine.Vector3 fullScale = this.PowerBar.transform.localScale;
 					
 					
-					float num9;
 					
-					UnityEngine.Vector3 localScale4;
-					localScale3.x = (num9 = num7);
-					this.PowerBar.transform.localScale = (localScale4 = localScale3);
+					fullScale.x = 1;
+					this.PowerBar.transform.localScale = fullScale;
 				}
 				// Power charges 25 per second, capped at 25, so a full charge takes one second.
 				this.power += 25 * UnityEngine.Time.deltaTime;
@@ -275,16 +266,13 @@ public class Enemy : UnityEngine.MonoBehaviour
 			if ((this.power >= this.LauncherPower))
 			{
 				Launching = false;
-				float num8 = 0.1f;
 				
-				UnityEngine.Vector3 localScale5 = this.PowerBar.transform.localScale;
+				UnityEngine.Vector3 emptyScale = this.PowerBar.transform.localScale;
 				
 				
-				float num10;
 				
-				UnityEngine.Vector3 localScale6;
-				localScale5.x = (num10 = num8);
-				this.PowerBar.transform.localScale = (localScale6 = localScale5);
+				emptyScale.x = 0.1f;
+				this.PowerBar.transform.localScale = emptyScale;
 				// Force along local -X, the opposite sign to the player's launch, sends the
 				// asteroid toward the other planet.
 				this.asteroid.GetComponent<UnityEngine.Rigidbody>().AddRelativeForce(-10, 0, 0);
@@ -295,8 +283,8 @@ public class Enemy : UnityEngine.MonoBehaviour
 				this.reset = false;
 				this.LauncherGlow.SetActiveRecursively(false);
 				
-				UnityEngine.Transform transform = (UnityEngine.Transform) UnityEngine.Object.Instantiate(this.FlashPrefab.transform, this.FlashPoint.transform.position, UnityEngine.Quaternion.identity);
-				transform.transform.parent = this.transform;
+				UnityEngine.Transform flash = (UnityEngine.Transform) UnityEngine.Object.Instantiate(this.FlashPrefab.transform, this.FlashPoint.transform.position, UnityEngine.Quaternion.identity);
+				flash.parent = this.transform;
 				this.power = 0;
 			}
 		}

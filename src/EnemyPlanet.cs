@@ -40,16 +40,14 @@ public class EnemyPlanet : UnityEngine.MonoBehaviour
 		EnemyPlanet.Health = this.health;
 		// Starting health above 5 shifts the bar left 0.03 per point so the bar matches; health 8
 		// moves it 0.09.
-		float num = this.HealthBar.transform.position.x - ((this.health - 5) * 0.03f);
+		float x = this.HealthBar.transform.position.x - ((this.health - 5) * 0.03f);
 		
-		UnityEngine.Vector3 localPosition = this.HealthBar.transform.position;
+		UnityEngine.Vector3 position = this.HealthBar.transform.position;
 		
 		
-		float num2;
 		
-		UnityEngine.Vector3 localPosition2;
-		localPosition.x = (num2 = num);
-		this.HealthBar.transform.position = (localPosition2 = localPosition);
+		position.x = x;
+		this.HealthBar.transform.position = position;
 	}
 
 	public virtual void Update()
@@ -64,45 +62,36 @@ public class EnemyPlanet : UnityEngine.MonoBehaviour
 		
 		
 		
-		UnityEngine.Transform transform = (UnityEngine.Transform) UnityEngine.Object.Instantiate(this.ImpactPrefab.transform, this.transform.position, UnityEngine.Quaternion.identity);
-		transform.LookAt(this.asteroid.transform.position);
-		int num = 0;
+		UnityEngine.Transform impact = (UnityEngine.Transform) UnityEngine.Object.Instantiate(this.ImpactPrefab.transform, this.transform.position, UnityEngine.Quaternion.identity);
+		impact.LookAt(this.asteroid.transform.position);
 		
 		
-		UnityEngine.Quaternion rotation = transform.transform.rotation;
+		UnityEngine.Quaternion rotation = impact.rotation;
 		
 		
-		float num3;
 		
-		UnityEngine.Quaternion rotation2;
-		rotation.x = (num3 = num);
-		transform.transform.rotation = (rotation2 = rotation);
+		rotation.x = 0;
+		impact.rotation = rotation;
 		
-		int num2 = 0;
 		
-		UnityEngine.Quaternion rotation3 = transform.transform.rotation;
-		float num4;
+		UnityEngine.Quaternion rotation2 = impact.rotation;
 		
-		UnityEngine.Quaternion rotation4;
 		
-		UnityEngine.Vector3 eulerAngles;
-		rotation3.y = (num4 = num2);
-		transform.transform.rotation = (rotation4 = rotation3);
+		rotation2.y = 0;
+		impact.rotation = rotation2;
 		// Flipped 180 degrees so the effect faces the way opposite to the home planet's.
-		transform.Rotate(new UnityEngine.Vector3(0, 0, 180));
+		impact.Rotate(new UnityEngine.Vector3(0, 0, 180));
 		
 		Asteroid.playerScore++;
-		float num5 = this.HealthBar.transform.position.x + 0.03f;
+		float x = this.HealthBar.transform.position.x + 0.03f;
 		
-		UnityEngine.Vector3 localPosition = this.HealthBar.transform.position;
+		UnityEngine.Vector3 position = this.HealthBar.transform.position;
 		
 		
 		
-		float num6;
 		
-		UnityEngine.Vector3 localPosition2;
-		localPosition.x = (num6 = num5);
-		this.HealthBar.transform.position = (localPosition2 = localPosition);
+		position.x = x;
+		this.HealthBar.transform.position = position;
 		EnemyPlanet.Health -= 1;
 		// After the player scores the opponent launches: the computer, and in multiplayer also
 		// Player2.
@@ -118,16 +107,12 @@ public class EnemyPlanet : UnityEngine.MonoBehaviour
 		this.asteroid.transform.rotation = UnityEngine.Quaternion.identity;
 		this.asteroid.GetComponent<UnityEngine.Rigidbody>().freezeRotation = true;
 		this.player.transform.rotation = UnityEngine.Quaternion.identity;
-		int num7 = 180;
 		
-		UnityEngine.Quaternion rotation5 = this.player.transform.rotation;
-		float num9;
+		UnityEngine.Quaternion rotation3 = this.player.transform.rotation;
 		
-		UnityEngine.Quaternion rotation6;
 		
-		UnityEngine.Vector3 eulerAngles2;
-		rotation5.y = (num9 = num7);
-		this.player.transform.rotation = (rotation6 = rotation5);
+		rotation3.y = 180;
+		this.player.transform.rotation = rotation3;
 		this.enemy.transform.rotation = UnityEngine.Quaternion.identity;
 		Player.RotationAngle = 90;
 		Enemy.RotationAngle = 90;

@@ -43,33 +43,28 @@ public class Equalizer : UnityEngine.MonoBehaviour
 		float[] spectrumData = this.Listener.audio.GetSpectrumData(1024, 0, UnityEngine.FFTWindow.BlackmanHarris);
 		
 		
-		float num2;
 		
-		for (num2 = this.LowRange; num2 < this.TopRange; num2 += 1)
+		for (float bin = this.LowRange; bin < this.TopRange; bin += 1)
 		{
-			this.P += spectrumData[((int) num2)];
+			this.P += spectrumData[((int) bin)];
 		}
 		// Summed energy scaled by half becomes the bar width.
-		float num = this.P * 0.5f;
+		float width = this.P * 0.5f;
 		
 		UnityEngine.Vector3 localScale = this.transform.localScale;
 		
 		
-		float num5;
 		
-		UnityEngine.Vector3 localScale2;
-		localScale.x = (num5 = num);
-		this.transform.localScale = (localScale2 = localScale);
+		localScale.x = width;
+		this.transform.localScale = localScale;
 		// Keeps the same offset from the health bar it had at Start.
-		float num3 = this.Startpos - (this.HBStartpos - this.HealthBar.transform.position.x);
+		float x = this.Startpos - (this.HBStartpos - this.HealthBar.transform.position.x);
 		
-		UnityEngine.Vector3 localPosition = this.transform.position;
+		UnityEngine.Vector3 position = this.transform.position;
 		
 		
-		float num6;
 		
-		UnityEngine.Vector3 localPosition2;
-		localPosition.x = (num6 = num3);
-		this.transform.position = (localPosition2 = localPosition);
+		position.x = x;
+		this.transform.position = position;
 	}
 }

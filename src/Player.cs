@@ -149,30 +149,26 @@ public class Player : UnityEngine.MonoBehaviour
 		{
 			// Same clamp as the computer paddle: TopBound 138.5 gives z 311.5, BottomBound 43.5
 			// gives z 46.5.
-			float num = 360 - (this.TopBound - 90);
+			float z = 360 - (this.TopBound - 90);
 			
 			UnityEngine.Vector3 eulerAngles = this.transform.eulerAngles;
 			
 			
-			float num3;
 			
-			UnityEngine.Vector3 eulerAngles2;
-			eulerAngles.z = (num3 = num);
-			this.transform.eulerAngles = (eulerAngles2 = eulerAngles);
+			eulerAngles.z = z;
+			this.transform.eulerAngles = eulerAngles;
 			Player.RotationAngle = this.TopBound;
 		}
 		if ((Player.RotationAngle < this.BottomBound))
 		{
-			float num2 = 90 - this.BottomBound;
+			float z = 90 - this.BottomBound;
 			
-			UnityEngine.Vector3 eulerAngles3 = this.transform.eulerAngles;
+			UnityEngine.Vector3 eulerAngles = this.transform.eulerAngles;
 			
 			
-			float num4;
 			
-			UnityEngine.Vector3 eulerAngles4;
-			eulerAngles3.z = (num4 = num2);
-			this.transform.eulerAngles = (eulerAngles4 = eulerAngles3);
+			eulerAngles.z = z;
+			this.transform.eulerAngles = eulerAngles;
 			Player.RotationAngle = this.BottomBound;
 		}
 		// Survival never enters launch mode.
@@ -197,27 +193,22 @@ public class Player : UnityEngine.MonoBehaviour
 			}
 			if (UnityEngine.Input.GetButton("SPACE"))
 			{
-				float num5 = this.PowerBar.transform.localScale.x + (1 * UnityEngine.Time.deltaTime);
+				float width = this.PowerBar.transform.localScale.x + (1 * UnityEngine.Time.deltaTime);
 				UnityEngine.Vector3 localScale = this.PowerBar.transform.localScale;
 				
 				
-				float num6;
 				
-				UnityEngine.Vector3 localScale2;
-				localScale.x = (num6 = num5);
-				this.PowerBar.transform.localScale = (localScale2 = localScale);
+				localScale.x = width;
+				this.PowerBar.transform.localScale = localScale;
 				if ((this.PowerBar.transform.localScale.x > 1))
 				{
-					int num7 = 1;
 					
-					UnityEngine.Vector3 localScale3 = this.PowerBar.transform.localScale;
+					UnityEngine.Vector3 fullScale = this.PowerBar.transform.localScale;
 					
 					
-					float num9;
 					
-					UnityEngine.Vector3 localScale4;
-					localScale3.x = (num9 = num7);
-					this.PowerBar.transform.localScale = (localScale4 = localScale3);
+					fullScale.x = 1;
+					this.PowerBar.transform.localScale = fullScale;
 				}
 				// Charges 25 per second while held, capped at 25 after one second.
 				this.power += 25 * UnityEngine.Time.deltaTime;
@@ -232,16 +223,13 @@ public class Player : UnityEngine.MonoBehaviour
 			if (UnityEngine.Input.GetButtonUp("SPACE"))
 			{
 				Player.Launching = false;
-				float num8 = 0.1f;
 				
-				UnityEngine.Vector3 localScale5 = this.PowerBar.transform.localScale;
+				UnityEngine.Vector3 emptyScale = this.PowerBar.transform.localScale;
 				
 				
-				float num10;
 				
-				UnityEngine.Vector3 localScale6;
-				localScale5.x = (num10 = num8);
-				this.PowerBar.transform.localScale = (localScale6 = localScale5);
+				emptyScale.x = 0.1f;
+				this.PowerBar.transform.localScale = emptyScale;
 				this.asteroid.GetComponent<UnityEngine.Rigidbody>().AddRelativeForce(10, 0, 0);
 				this.asteroid.transform.parent = null;
 				this.asteroid.GetComponent<UnityEngine.Rigidbody>().freezeRotation = false;
@@ -250,8 +238,8 @@ public class Player : UnityEngine.MonoBehaviour
 				this.reset = false;
 				this.LauncherGlow.SetActiveRecursively(false);
 				
-				UnityEngine.Transform transform = (UnityEngine.Transform) UnityEngine.Object.Instantiate(this.FlashPrefab.transform, this.FlashPoint.transform.position, UnityEngine.Quaternion.identity);
-				transform.transform.parent = this.transform;
+				UnityEngine.Transform flash = (UnityEngine.Transform) UnityEngine.Object.Instantiate(this.FlashPrefab.transform, this.FlashPoint.transform.position, UnityEngine.Quaternion.identity);
+				flash.parent = this.transform;
 				// The next charge begins from 8, not zero.
 				this.power = 8;
 				this.audio.Stop();
