@@ -48,10 +48,10 @@ public class Asteroid : MonoBehaviour {
 			// A ratio times 25 above 19 means |vy| / |v| > 0.76, which is too steep. The y speed
 			// is then damped toward 0.
 			if((Mathf.Abs(rigidbody.velocity.y) / Mathf.Abs(rigidbody.velocity.magnitude)) * 25 > 19) {
-				float ua = Mathf.Lerp(rigidbody.velocity.y, 0, 1 * Time.deltaTime);
-				Vector3 ub = rigidbody.velocity;
-				ub.y = ua;
-				rigidbody.velocity = ub;
+				float y = Mathf.Lerp(rigidbody.velocity.y, 0, 1 * Time.deltaTime);
+				Vector3 velocity = rigidbody.velocity;
+				velocity.y = y;
+				rigidbody.velocity = velocity;
 			};
 		}
 		// Leaving the play area scores a point and removes the asteroid.

@@ -27,8 +27,8 @@ public class AsteroidLauncher : MonoBehaviour
 
 	public virtual void Launch()
 	{
-		var transform = (Transform)Instantiate(asteroid.transform, base.transform.position, base.transform.rotation);
-		transform.parent = base.transform;
+		var launched = (Transform)Instantiate(asteroid.transform, base.transform.position, base.transform.rotation);
+		launched.parent = base.transform;
 		// Random target height between -13 and 13.
 		LauncherDirection = UnityEngine.Random.value * 26 - 13;
 		LauncherRotation = Quaternion.LookRotation(new Vector3(0, LauncherDirection, 0) - base.transform.position);
@@ -39,8 +39,8 @@ public class AsteroidLauncher : MonoBehaviour
 		base.transform.rotation = LauncherRotation;
 		// The child is pushed along the launcher's negative x after the launcher turns, then
 		// detached.
-		transform.rigidbody.AddRelativeForce(-1000 * power, 0, 0);
-		transform.parent = null;
+		launched.rigidbody.AddRelativeForce(-1000 * power, 0, 0);
+		launched.parent = null;
 		// Difficulty rises faster at low scores; for instance, up to score 12 each launch cuts
 		// delay by 0.2.
 		if (Player.Score <= 12)

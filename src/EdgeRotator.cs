@@ -32,41 +32,41 @@ public class EdgeRotator : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.Input.mousePosition.x > this.theScreenWidth - this.Boundary)
         {
-            float ua = this.transform.rotation.eulerAngles.y + (this.speed * UnityEngine.Time.deltaTime);
-            Quaternion ub = this.transform.rotation;
-            Vector3 uc = ub.eulerAngles;
-            uc.y = ua;
-            ub.eulerAngles = uc;
-            this.transform.rotation = ub;
+            float angle = this.transform.rotation.eulerAngles.y + (this.speed * UnityEngine.Time.deltaTime);
+            Quaternion rotation = this.transform.rotation;
+            Vector3 angles = rotation.eulerAngles;
+            angles.y = angle;
+            rotation.eulerAngles = angles;
+            this.transform.rotation = rotation;
             // Euler y is reported in 0..360, so a value between 4 and 300 means it turned past +4.
             // For example 4.5 snaps back to 4.
             if (this.transform.rotation.eulerAngles.y > 4f && this.transform.rotation.eulerAngles.y < 300f)
             {
-                Quaternion ud = this.transform.rotation;
-                Vector3 ue = ud.eulerAngles;
-                ue.y = 4f;
-                ud.eulerAngles = ue;
-                this.transform.rotation = ud;
+                Quaternion clamped = this.transform.rotation;
+                Vector3 clampedAngles = clamped.eulerAngles;
+                clampedAngles.y = 4f;
+                clamped.eulerAngles = clampedAngles;
+                this.transform.rotation = clamped;
             }
         }
         // On a screen narrower than twice Boundary, both branches can run in the same frame.
         if (UnityEngine.Input.mousePosition.x < 0 + this.Boundary)
         {
-            float ua = this.transform.rotation.eulerAngles.y - (this.speed * UnityEngine.Time.deltaTime);
-            Quaternion ub = this.transform.rotation;
-            Vector3 uc = ub.eulerAngles;
-            uc.y = ua;
-            ub.eulerAngles = uc;
-            this.transform.rotation = ub;
+            float angle = this.transform.rotation.eulerAngles.y - (this.speed * UnityEngine.Time.deltaTime);
+            Quaternion rotation = this.transform.rotation;
+            Vector3 angles = rotation.eulerAngles;
+            angles.y = angle;
+            rotation.eulerAngles = angles;
+            this.transform.rotation = rotation;
             // Turning below 0 wraps to just under 360. A value between 300 and 356 means it went
             // past -4, so it snaps to 356.
             if (this.transform.rotation.eulerAngles.y < 356f && this.transform.rotation.eulerAngles.y > 300f)
             {
-                Quaternion ud = this.transform.rotation;
-                Vector3 ue = ud.eulerAngles;
-                ue.y = 356f;
-                ud.eulerAngles = ue;
-                this.transform.rotation = ud;
+                Quaternion clamped = this.transform.rotation;
+                Vector3 clampedAngles = clamped.eulerAngles;
+                clampedAngles.y = 356f;
+                clamped.eulerAngles = clampedAngles;
+                this.transform.rotation = clamped;
             }
         }
     }

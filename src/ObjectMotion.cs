@@ -13,22 +13,22 @@ public class ObjectMotion : MonoBehaviour {
 	/// capped at 0.3 on all axes once x exceeds it.
 	/// </summary>
 	public virtual void Update () {
-		float ua = transform.position.x + xspeed * Time.deltaTime;
-		Vector3 ub = transform.position;
-		ub.x = ua;
-		transform.position = ub;
+		float x = transform.position.x + xspeed * Time.deltaTime;
+		Vector3 position = transform.position;
+		position.x = x;
+		transform.position = position;
 		
-		float uc = transform.position.y + yspeed * Time.deltaTime;
-		Vector3 ud = transform.position;
-		ud.y = uc;
-		transform.position = ud;
+		float y = transform.position.y + yspeed * Time.deltaTime;
+		Vector3 position2 = transform.position;
+		position2.y = y;
+		transform.position = position2;
 		
 		transform.localScale = transform.localScale * (1+(zspeed*Time.deltaTime));
 		if(transform.localScale.x > 0.3f) transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
 		
-		float ue = transform.eulerAngles.z + rotationspeed * Time.deltaTime;
-		Vector3 uf = transform.eulerAngles;
-		uf.z = ue;
-		transform.eulerAngles = uf;
+		float angle = transform.eulerAngles.z + rotationspeed * Time.deltaTime;
+		Vector3 eulerAngles = transform.eulerAngles;
+		eulerAngles.z = angle;
+		transform.eulerAngles = eulerAngles;
 	}
 }

@@ -57,19 +57,19 @@ public class Player2 : MonoBehaviour {
 		// 360 - 48.5 = 311.5.
 		if(RotationAngle > TopBound) 
 		{
-			float ua = 360-(TopBound - 90);
-			Vector3 ub = transform.eulerAngles;
-			ub.z = ua;
-			transform.eulerAngles = ub;
+			float z = 360-(TopBound - 90);
+			Vector3 eulerAngles = transform.eulerAngles;
+			eulerAngles.z = z;
+			transform.eulerAngles = eulerAngles;
 			RotationAngle = TopBound;
 		}
 		// With BottomBound 43.5, z is set to 90 - 43.5 = 46.5.
 		if(RotationAngle < BottomBound) 
 		{
-			float ua = 90-BottomBound;
-			Vector3 ub = transform.eulerAngles;
-			ub.z = ua;
-			transform.eulerAngles = ub;
+			float z = 90-BottomBound;
+			Vector3 eulerAngles = transform.eulerAngles;
+			eulerAngles.z = z;
+			transform.eulerAngles = eulerAngles;
 			RotationAngle = BottomBound;
 		}
 		
@@ -91,15 +91,14 @@ public class Player2 : MonoBehaviour {
 			if(Input.GetButton("SPACE")) {
 				// The bar grows by 1 per second, capped at 1. Power grows by 25 per second, capped
 				// at 25, so a full charge takes 1 second.
-				float ua = PowerBar.transform.localScale.x + 1 * Time.deltaTime;
-				Vector3 ub = PowerBar.transform.localScale;
-				ub.x = ua;
-				PowerBar.transform.localScale = ub;
+				float width = PowerBar.transform.localScale.x + 1 * Time.deltaTime;
+				Vector3 localScale = PowerBar.transform.localScale;
+				localScale.x = width;
+				PowerBar.transform.localScale = localScale;
 				if(PowerBar.transform.localScale.x > 1) {
-					int uc = 1;
-					Vector3 ud = PowerBar.transform.localScale;
-					ud.x = uc;
-					PowerBar.transform.localScale = ud;
+					Vector3 fullScale = PowerBar.transform.localScale;
+					fullScale.x = 1;
+					PowerBar.transform.localScale = fullScale;
 				}
 				power += (25 * Time.deltaTime);
 				if(power > 25) power = 25;
@@ -109,10 +108,9 @@ public class Player2 : MonoBehaviour {
 			}
 			if(Input.GetButtonUp("SPACE")) {
 				Launching = false;
-				float ua = 0.1f;
-				Vector3 ub = PowerBar.transform.localScale;
-				ub.x = ua;
-				PowerBar.transform.localScale = ub;
+				Vector3 emptyScale = PowerBar.transform.localScale;
+				emptyScale.x = 0.1f;
+				PowerBar.transform.localScale = emptyScale;
 				// On release the asteroid is unparented and pushed along its local -x, toward player 1.
 				// power resets to 0 for the next launch.
 				asteroid.rigidbody.AddRelativeForce(-10,0,0);

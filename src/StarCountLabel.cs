@@ -10,8 +10,8 @@ public class StarCountLabel : MonoBehaviour {
 	/// 19 for silver and 24 for gold. For example, 12 stars shows "2 Stars to Bronze".
 	/// </summary>
 	public virtual void Start() {
-		foreach (int ua in Progress.Tournament){
-			if(ua >= 1) Stars += (ua-1);			
+		foreach (int result in Progress.Tournament){
+			if(result >= 1) Stars += (result-1);			
 		}
 		
 		if(Stars < 14)

@@ -13,8 +13,8 @@ public class Trophy : MonoBehaviour {
 	/// Below 14 the texture is left unchanged.
 	/// </summary>
 	public virtual void Start() {
-		foreach (int ua in Progress.Tournament){
-			if(ua >= 1) Stars += (ua-1);			
+		foreach (int result in Progress.Tournament){
+			if(result >= 1) Stars += (result-1);			
 		}
 		
 		if(Stars == 24) guiTexture.texture = GoldTrophy;
