@@ -54,14 +54,14 @@ public class GameGUI : UnityEngine.MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		this.pScore.text = ((string) RuntimeServices.op_Addition("", ((object) Earth.Health)));
+		this.pScore.text = ((string) RuntimeServices.op_Addition("", Earth.Health));
 		if (!this.Survival)
 		{
-			this.eScore.text = ((string) RuntimeServices.op_Addition("", ((object) EnemyPlanet.Health)));
+			this.eScore.text = ((string) RuntimeServices.op_Addition("", EnemyPlanet.Health));
 		}
 		if (this.Survival)
 		{
-			this.Score.text = ((string) RuntimeServices.op_Addition("", ((object) Player.Score)));
+			this.Score.text = ((string) RuntimeServices.op_Addition("", Player.Score));
 		}
 	}
 

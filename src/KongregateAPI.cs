@@ -20,7 +20,7 @@ public class KongregateAPI : MonoBehaviour {
     isKongregate = true;
 		Debug.Log("ON KONG");
     object array = UnityRuntimeServices.Invoke(userInfoString, "Split", new object[] { "|"[0] }, typeof(MonoBehaviour));
-    this.userId = (int)RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[] { RuntimeServices.GetSlice(array, string.Empty, new object[] { 0 }) }, typeof(MonoBehaviour)));
+    this.userId = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[] { RuntimeServices.GetSlice(array, string.Empty, new object[] { 0 }) }, typeof(MonoBehaviour)));
     KongregateAPI.username = (string)RuntimeServices.Coerce(RuntimeServices.GetSlice(array, string.Empty, new object[] { 1 }), typeof(string));
     this.gameAuthToken = (string)RuntimeServices.Coerce(RuntimeServices.GetSlice(array, string.Empty, new object[] { 2 }), typeof(string));
 	}
